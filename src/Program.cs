@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using System.Windows.Media3D;
+using System.Windows.Media.Media3D;
 using System.Windows.Media;
 using System.Windows.Controls;
 
@@ -12,14 +12,14 @@ namespace Sample
         {
             this.Width = 400;
             this.Height=400;
-            this.Text="3D Window";
+            this.Title="3D Window";
             this.Background=new SolidColorBrush(Colors.White);
-            ViewPort3D viewport3d=new ViewPort3D();
+            Viewport3D viewport3d=new Viewport3D();
 
             // The camera sits on the +Z axis 5 units out and aims at the origin, so the unit
             // sphere at the origin is centred in view.
             PerspectiveCamera camera=new PerspectiveCamera(new Point3D(0,0,5),// Position
-                                                            new Point3D(0,0,0), // LookDirection
+                                                            new Vector3D(0,0,-5), // LookDirection
                                                             new Vector3D(0,1,0), // Up Direction
                                                             45); // Field Of View
             // Only depths from 1 to 10 in front of the camera are drawn, which is z from 4 down to
@@ -27,7 +27,7 @@ namespace Sample
             camera.NearPlaneDistance=1;
             camera.FarPlaneDistance=10;
 
-            Mesh3D mesh3d=new Mesh3D();
+            MeshGeometry3D mesh3d=new MeshGeometry3D();
             mesh3d.Positions.Add(new Point3D(1,0,0));
             mesh3d.Positions.Add(new Point3D(1,1,0));
             mesh3d.Positions.Add(new Point3D(2,0,0));
@@ -44,7 +44,7 @@ namespace Sample
             mesh3d.TriangleIndices.Add(1);
             mesh3d.TriangleIndices.Add(0);
             mesh3d.TriangleIndices.Add(2);
-            Model3D model=new MeshPrimitive3D(mesh3d,new BrushMaterial(new SolidColorBrush(Colors.Red)));
+            Model3D model=new GeometryModel3D(mesh3d,new DiffuseMaterial(new SolidColorBrush(Colors.Red)));
 
             Sphere sphere=new Sphere();
 
@@ -64,11 +64,15 @@ namespace Sample
             Vector3D scale=new Vector3D(1.5,1.5,1.5);
             ScaleTransform3D scaleTransform3D=new ScaleTransform3D(scale);
             Vector3D rotate=new Vector3D(1,0,0);
-            RotateTransform3D rotateTransform3D=new RotateTransform3D(rotate,45);
+            RotateTransform3D rotateTransform3D=new RotateTransform3D(new AxisAngleRotation3D(rotate,45));
       
             viewport3d.Camera=camera;
             // Only the lights and models in this collection affect the picture.
-            viewport3d.Models=new Model3DCollection(new Model3D[] {directionalLight,model,sphere.Model});
+            Model3DGroup model3DGroup=new Model3DGroup();
+            model3DGroup.Children=new Model3DCollection(new Model3D[] {directionalLight,model,sphere.Model});
+            ModelVisual3D modelVisual3D=new ModelVisual3D();
+            modelVisual3D.Content=model3DGroup;
+            viewport3d.Children.Add(modelVisual3D);
             this.Content=viewport3d;
         }
 

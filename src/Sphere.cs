@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using System.Windows;
-using System.Windows.Media3D;
+using System.Windows.Media.Media3D;
 
 namespace Sample
 {
@@ -14,7 +14,7 @@ namespace Sample
         private int longitude;
         private double radius;
         private bool meshChanged;
-        private Mesh3D mesh;
+        private MeshGeometry3D mesh;
         private Material material;
 
         public Sphere()
@@ -23,7 +23,7 @@ namespace Sample
             longitude=48;
             radius=1;
             meshChanged=true;
-            material=new BrushMaterial(new SolidColorBrush(Colors.Red));
+            material=new DiffuseMaterial(new SolidColorBrush(Colors.Red));
         }
 
         public int Latitude
@@ -56,14 +56,14 @@ namespace Sample
             {
                 // Changing the brush needs no mesh rebuild because each Model call pairs the
                 // current material with the mesh.
-                material=new BrushMaterial(value);
+                material=new DiffuseMaterial(value);
             }
         }
-        public MeshPrimitive3D Model
+        public GeometryModel3D Model
         {
             get
             {
-                // Each rebuild makes a new Mesh3D object, so models returned earlier keep their
+                // Each rebuild makes a new MeshGeometry3D object, so models returned earlier keep their
                 // old geometry.
                 if(meshChanged)
                 {
@@ -71,7 +71,7 @@ namespace Sample
                     meshChanged=false;
                 }
 
-                return new MeshPrimitive3D(mesh,material);
+                return new GeometryModel3D(mesh,material);
             }
         }
 
@@ -81,7 +81,7 @@ namespace Sample
         /// </summary>
         private void CreateMesh()
         {
-            mesh=new Mesh3D();
+            mesh=new MeshGeometry3D();
 
             double latitudeAngle, longitudeAngle;
             double latitudeIncrement, longitudeIncrement;
