@@ -77,7 +77,7 @@ namespace Sample
 
         /// <summary>
         /// Each band quad gets its own four vertices. With the defaults of 24 by 48 bands that is
-        /// 1152 quads and 4608 vertices, which fits in the ushort index.
+        /// 1152 quads and 4608 vertices; the int index counts any number of them.
         /// </summary>
         private void CreateMesh()
         {
@@ -93,7 +93,7 @@ namespace Sample
             longitudeAngle=0;
             longitudeIncrement=2*System.Math.PI/longitude;
 
-            ushort index=0;
+            int index=0;
             Point3D zeroPoint=new Point3D(0,0,0);
 
             for(int iLat=0; iLat<latitude; iLat++)
@@ -156,16 +156,16 @@ namespace Sample
 
 
                     mesh.Positions.Add(point00);
-                    mesh.Positions.Add(point01);
                     mesh.Positions.Add(point10);
+                    mesh.Positions.Add(point01);
                     mesh.Positions.Add(point11);
                     mesh.Normals.Add(normal00);
-                    mesh.Normals.Add(normal01);
                     mesh.Normals.Add(normal10);
+                    mesh.Normals.Add(normal01);
                     mesh.Normals.Add(normal11);
                     mesh.TextureCoordinates.Add(tex00);
-                    mesh.TextureCoordinates.Add(tex01);
                     mesh.TextureCoordinates.Add(tex10);
+                    mesh.TextureCoordinates.Add(tex01);
                     mesh.TextureCoordinates.Add(tex11);
                     // For a quad starting at base b this adds triangles (b, b+1, b+2) and (b+3,
                     // b+2, b+1), and then moves index on to b+4.
