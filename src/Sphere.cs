@@ -63,8 +63,8 @@ namespace Sample
         {
             get
             {
-                // Each rebuild makes a new MeshGeometry3D object, so models returned earlier keep their
-                // old geometry.
+                // Each rebuild makes a new MeshGeometry3D object, so models returned earlier keep
+                // their old geometry.
                 if(meshChanged)
                 {
                     CreateMesh();

@@ -33,8 +33,8 @@ namespace Sample.Tests
             GeometryModel3D before=sphere.Model;
             sphere.Radius=2;
             GeometryModel3D after=sphere.Model;
-            Assert.All(((MeshGeometry3D)after.Geometry).Positions,p => Assert.Equal(2,(p-new Point3D(0,0,0)).Length,9));
-            Assert.All(((MeshGeometry3D)before.Geometry).Positions,p => Assert.Equal(1,(p-new Point3D(0,0,0)).Length,9));
+            Assert.All(((MeshGeometry3D)after.Geometry).Positions,p => Assert.Equal(2,((Vector3D)p).Length,9));
+            Assert.All(((MeshGeometry3D)before.Geometry).Positions,p => Assert.Equal(1,((Vector3D)p).Length,9));
 
             SolidColorBrush brush=new SolidColorBrush(Colors.Blue);
             sphere.Brush=brush;
