@@ -98,7 +98,7 @@ namespace Sample
 
             for(int iLat=0; iLat<latitude; iLat++)
             {
-                double latitude0=((double)iLat)/((double)latitude);
+                double latitude0=(double)iLat/latitude;
                 double r0=radius*System.Math.Sin(latitudeAngle);
                 double z0=radius*System.Math.Cos(latitudeAngle);
 
@@ -109,14 +109,14 @@ namespace Sample
                 else    
                     latitudeAngle-=latitudeIncrement;
 
-                double latitude1=((double)iLat+1)/((double)latitude);
+                double latitude1=((double)iLat+1)/latitude;
                 double r1=radius*System.Math.Sin(latitudeAngle);
                 double z1=radius*System.Math.Cos(latitudeAngle);
 
                 longitudeAngle=System.Math.PI;
                 for(int iLong=0; iLong<longitude; iLong++)
                 {
-                    double longitude0=((double)iLong)/((double)longitude);
+                    double longitude0=(double)iLong/longitude;
                     double x00=r0*System.Math.Cos(longitudeAngle);
                     double x10=r1*System.Math.Cos(longitudeAngle);
                     double y00=r0*System.Math.Sin(longitudeAngle);
@@ -128,7 +128,7 @@ namespace Sample
                     else    
                         longitudeAngle-=longitudeIncrement;
 
-                    double longitude1=((double)iLong+1)/((double)longitude);
+                    double longitude1=((double)iLong+1)/longitude;
                     double x01=r0*System.Math.Cos(longitudeAngle);
                     double x11=r1*System.Math.Cos(longitudeAngle);
                     double y01=r0*System.Math.Sin(longitudeAngle);
